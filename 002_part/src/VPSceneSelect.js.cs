@@ -1,0 +1,37 @@
+using System;
+using UnityEngine;
+using Boo.Lang.Runtime;
+
+[Serializable]
+public class VPSceneSelect : MonoBehaviour
+{
+    public int VPselGridInt;
+    public string[] VPselStrings;
+
+    public VPSceneSelect()
+    {
+        // -1 means no cell is selected, so no scene loads until the player picks one.
+        VPselGridInt = -1;
+        VPselStrings = new string[] { "1", "2", "3", "4", "5", "6", "7", "8", "9", "10", "11" };
+    }
+
+    public virtual void OnGUI()
+    {
+        // A single row of 11 cells, 300 px wide, centred horizontally near the bottom of the
+        // screen.
+        VPselGridInt = GUI.SelectionGrid(new Rect(Screen.width / 2 - 150, Screen.height * 0.9f, 300, 50), VPselGridInt, VPselStrings, 11);
+        // Cell n loads "Scene" followed by n + 1. For example, cell 0 loads Scene1 and cell 10
+        // loads Scene11.
+        if (VPselGridInt == 0) Application.LoadLevel("Scene1");
+        if (VPselGridInt == 1) Application.LoadLevel("Scene2");
+        if (VPselGridInt == 2) Application.LoadLevel("Scene3");
+        if (VPselGridInt == 3) Application.LoadLevel("Scene4");
+        if (VPselGridInt == 4) Application.LoadLevel("Scene5");
+        if (VPselGridInt == 5) Application.LoadLevel("Scene6");
+        if (VPselGridInt == 6) Application.LoadLevel("Scene7");
+        if (VPselGridInt == 7) Application.LoadLevel("Scene8");
+        if (VPselGridInt == 8) Application.LoadLevel("Scene9");
+        if (VPselGridInt == 9) Application.LoadLevel("Scene10");
+        if (VPselGridInt == 10) Application.LoadLevel("Scene11");
+    }
+}
