@@ -2,6 +2,8 @@ using UnityEngine;
 
 public partial class nos : MonoBehaviour {
 
+	Quaternion rotationcar;
+
 	// Use this for initialization
 	void Start () {
 		// Captures the starting rotation once.

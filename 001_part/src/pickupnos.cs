@@ -5,6 +5,7 @@ public partial class pickupnos : MonoBehaviour {
 
 	public GameObject nosfpx;
 	public Image nosbutton;
+	public Vector3 rotationDirection;
 
 	void OnTriggerEnter(Collider obj)
 	{

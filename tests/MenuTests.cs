@@ -1,0 +1,31 @@
+using StandIn;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The environment selection menu (job 1).</summary>
+public class MenuTests : HostTest
+{
+    [Fact]
+    public void EnvironmentButtonsStoreJungleAndShowLevelSelection()
+    {
+        var menu = Make<JeepEnvSelection>("EnvSelection");
+        foreach (var field in typeof(JeepEnvSelection).GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly))
+            field.SetValue(menu, new GameObject(field.Name));
+        Engine.Frame(0.02f);
+        Assert.False(menu.LevelSelection.activeSelf || menu.SelectionScene.activeSelf);
+        Assert.False(menu.RotationObj.activeSelf || menu.VehicleSelection3D.activeSelf);
+
+        menu.SnowEnvSelectButtonOnClick();
+        Assert.Equal(1, PlayerPrefs.GetInt("Jungle"));
+        Assert.True(menu.LevelSelection.activeSelf);
+        menu.MountainSelection();
+        Assert.Equal(2, PlayerPrefs.GetInt("Jungle"));
+        menu.GreenEnvSelectButtonOnClick();
+        Assert.Equal(0, PlayerPrefs.GetInt("Jungle", -1));
+
+        menu.AutoSelection.SetActive(false);
+        menu.CloseDialogue();
+        Assert.False(menu.gameObject.activeSelf);
+        Assert.True(menu.AutoSelection.activeSelf && menu.RotationObj.activeSelf && menu.VehicleSelection3D.activeSelf);
+    }
+}
