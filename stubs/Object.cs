@@ -20,7 +20,8 @@ namespace UnityEngine
 
         public override string ToString() => name;
 
-        public static void Destroy(Object obj) => obj.DestroyNow();
+        /// <summary>Destroying nothing does nothing, as in the engine.</summary>
+        public static void Destroy(Object obj) => obj?.DestroyNow();
 
         public static void Destroy(Object obj, float t) => Engine.Later(obj, t, -1, obj.DestroyNow);
 
