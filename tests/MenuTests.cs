@@ -8,9 +8,7 @@ public class MenuTests : HostTest
     [Fact]
     public void EnvironmentButtonsStoreJungleAndShowLevelSelection()
     {
-        var menu = Make<JeepEnvSelection>("EnvSelection");
-        foreach (var field in typeof(JeepEnvSelection).GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly))
-            field.SetValue(menu, new GameObject(field.Name));
+        var menu = Scenes.BuildMenu();
         Engine.Frame(0.02f);
         Assert.False(menu.LevelSelection.activeSelf || menu.SelectionScene.activeSelf);
         Assert.False(menu.RotationObj.activeSelf || menu.VehicleSelection3D.activeSelf);
