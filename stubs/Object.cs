@@ -23,7 +23,7 @@ namespace UnityEngine
         /// <summary>Destroying nothing does nothing, as in the engine.</summary>
         public static void Destroy(Object obj) => obj?.DestroyNow();
 
-        public static void Destroy(Object obj, float t) => Engine.Later(obj, t, -1, obj.DestroyNow);
+        public static void Destroy(Object obj, float t) => Engine.Later(obj, t, 0, obj.DestroyNow);
 
         internal virtual void DestroyNow() => destroyed = true;
 
@@ -133,12 +133,6 @@ namespace UnityEngine
             copy.gameObject = owner;
             return copy;
         }
-
-        internal override void DestroyNow()
-        {
-            destroyed = true;
-            gameObject.components.Remove(this);
-        }
     }
 
     public sealed class Transform : Component
@@ -179,8 +173,9 @@ namespace UnityEngine
     {
         internal bool awoken, started;
 
-        public void Invoke(string methodName, float time) => Engine.Later(this, time, -1, () => Engine.Call(this, methodName, null));
+        public void Invoke(string methodName, float time) => InvokeRepeating(methodName, time, 0);
 
+        /// <summary>A repeat rate of 0 calls the method once.</summary>
         public void InvokeRepeating(string methodName, float time, float repeatRate) =>
             Engine.Later(this, time, repeatRate, () => Engine.Call(this, methodName, null));
 
