@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using StandIn;
 using UnityEngine;
 
@@ -42,7 +41,7 @@ public static class Program
             return 1;
         }
 
-        int lit = Enumerable.Range(0, 3).Count(i => game.gameCompleteStars.transform.GetChild(i).gameObject.activeSelf);
+        int lit = Scenes.StarsLit(game);
         Console.WriteLine();
         Console.WriteLine($"Level {level} complete in {args[0]} with the {(rickShaw == 0 ? "passenger" : "cargo")} rickshaw");
         Console.WriteLine($"  Star{level} = {PlayerPrefs.GetInt("Star" + level)}, stars lit: {lit} of 3");

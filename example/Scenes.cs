@@ -96,6 +96,10 @@ public static class Scenes
         return game.GameCompleteController.activeSelf;
     }
 
+    /// <summary>How many of the complete panel's three stars are lit.</summary>
+    public static int StarsLit(TruckGamePlay game) =>
+        Enumerable.Range(0, 3).Count(i => game.gameCompleteStars.transform.GetChild(i).gameObject.activeSelf);
+
     /// <summary>
     /// A rickshaw tagged Player with its body, controller and thirteen parts: part 0 holds the cargo
     /// asset groups and the part at lightsPart holds the siren, its fourth child the light.

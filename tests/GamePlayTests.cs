@@ -20,9 +20,6 @@ public class GamePlayTests : HostTest
 
     static bool[] Shown(params GameObject[] objects) => objects.Select(o => o && o.activeSelf).ToArray();
 
-    static bool[] StarsLit(TruckGamePlay game) => 
-        Shown(Enumerable.Range(0, 3).Select(i => game.gameCompleteStars.transform.GetChild(i).gameObject).ToArray());
-
     [Fact]
     public void LevelStartSetsUpTheSelectedLevelAndRickShaw()
     {
@@ -104,7 +101,7 @@ public class GamePlayTests : HostTest
         Assert.Equal(new[] { 100, 100, 100, 1 }, new[] { "BusTotalCoins", "Score", "Coins", "lockFrom" }.Select(k => PlayerPrefs.GetInt(k)));
         Assert.True(game.RateUsDlg.activeSelf);
         Assert.Equal(1, Ads);
-        Assert.Equal(new[] { true, true, true }, StarsLit(game));
+        Assert.Equal(3, Scenes.StarsLit(game));
         Assert.Equal(0.01f, Time.timeScale);
     }
 
@@ -124,7 +121,7 @@ public class GamePlayTests : HostTest
 
         Assert.Equal(stars, PlayerPrefs.GetInt("Star1"));
         Assert.Equal(100, PlayerPrefs.GetInt("BusTotalCoins"));
-        Assert.Equal(stars, StarsLit(game).Count(lit => lit));
+        Assert.Equal(stars, Scenes.StarsLit(game));
     }
 
     [Theory]
