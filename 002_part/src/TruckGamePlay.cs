@@ -172,7 +172,8 @@ public class TruckGamePlay : MonoBehaviour
 
     public virtual void inithelp()
     {
-        help.SetActive(true);
+        if (PlayerPrefs.GetInt("firsttimeHelp") == 0)
+            help.SetActive(true);
     }
 
     /// <summary>
