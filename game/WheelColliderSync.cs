@@ -1,17 +1,11 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
-using System.Runtime.CompilerServices;
 
 [Serializable]
 public class WheelColliderSync : MonoBehaviour
 {
     private WheelCollider TyreWheelCollider;
     public GameObject TyreWheelColliderGameObject;
-
-    public WheelColliderSync()
-    {
-    }
 
     public virtual void Start()
     {
