@@ -527,13 +527,12 @@ public class TruckGamePlay : MonoBehaviour
     {
 
         lockFrom = PlayerPrefs.GetInt("lockFrom");
-        int levelNo = LevelNo;
-        Debug.Log("LevelNo " + levelNo);
+        Debug.Log("LevelNo " + LevelNo);
         Debug.Log("lockfrom " + lockFrom);
         // The next level unlocks only when this level is at or past the unlock point and below 10.
         // For example, with lockFrom 3, finishing level 3 gives 4, while replaying level 1 leaves
         // 3.
-        if (lockFrom <= levelNo && levelNo < 10)
+        if (lockFrom <= LevelNo && LevelNo < 10)
         {
             lockFrom++;
             PlayerPrefs.SetInt("lockFrom", lockFrom);
@@ -658,11 +657,10 @@ public class TruckGamePlay : MonoBehaviour
 
     public virtual void ShowLights()
     {
-        bool working = true;
         Debug.Log("in showLights");
         // SirenFlage true means the next call turns the light on. The light is grandchild 3 under
         // child 12 on the passenger rickshaw and under child 11 otherwise.
-        if (SirenFlage == working)
+        if (SirenFlage)
         {
             Debug.Log("child" + SelectedRickShaw.transform.GetChild(12).gameObject);
             if (PlayerPrefs.GetInt("SelectedBus") == 0)

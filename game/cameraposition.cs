@@ -19,7 +19,7 @@ public class cameraposition : MonoBehaviour {
 	{
 		if (obj.gameObject.tag == "setcomvalue")
 		{
-			RCC_Camera camera = FindObjectOfType<RCC_Camera> () as RCC_Camera;
+			RCC_Camera camera = FindObjectOfType<RCC_Camera> ();
 		}
 	}
 

@@ -20,7 +20,7 @@ public partial class pickupnos : MonoBehaviour {
 			GameObject Getnosredbtn = GameObject.FindGameObjectWithTag("nosred");
 			Image btnnosredbtn = Getnosredbtn.GetComponent<Image>();
 			// Fills the red bar to half.
-			btnnosredbtn.fillAmount = 0.5f * 1; 
+			btnnosredbtn.fillAmount = 0.5f;
 
 
 		}
