@@ -204,9 +204,9 @@ public class TruckGamePlay : MonoBehaviour
                 SelectedRickShaw = RickShaws[i];
                 // The integer Range excludes its upper bound, so this gives 0 to 9 and
                 // FreePositions needs at least 10 entries.
-                int filterCity = UnityEngine.Random.Range(0, 10);
-                SelectedRickShaw.transform.position = FreePositions[filterCity].transform.position;
-                SelectedRickShaw.transform.rotation = FreePositions[filterCity].transform.rotation;
+                int positionIndex = UnityEngine.Random.Range(0, 10);
+                SelectedRickShaw.transform.position = FreePositions[positionIndex].transform.position;
+                SelectedRickShaw.transform.rotation = FreePositions[positionIndex].transform.rotation;
                 if (!isCargoAuto)
                 {
 

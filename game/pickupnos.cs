@@ -12,15 +12,15 @@ public partial class pickupnos : MonoBehaviour {
 		if (obj.gameObject.tag == "Player")
 		{
 			// Both tagged objects must exist when the player touches the pickup.
-			GameObject Getnosbuttonbtn = GameObject.FindGameObjectWithTag("nosbutton");
-			Button btnnosbuttonbtn = Getnosbuttonbtn.GetComponent<Button>();
-			btnnosbuttonbtn.interactable = true;
+			GameObject nosButtonObject = GameObject.FindGameObjectWithTag("nosbutton");
+			Button button = nosButtonObject.GetComponent<Button>();
+			button.interactable = true;
 			nosfpx.SetActive(false);
 
-			GameObject Getnosredbtn = GameObject.FindGameObjectWithTag("nosred");
-			Image btnnosredbtn = Getnosredbtn.GetComponent<Image>();
+			GameObject nosRedObject = GameObject.FindGameObjectWithTag("nosred");
+			Image nosRedImage = nosRedObject.GetComponent<Image>();
 			// Fills the red bar to half.
-			btnnosredbtn.fillAmount = 0.5f;
+			nosRedImage.fillAmount = 0.5f;
 
 
 		}

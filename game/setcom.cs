@@ -1,13 +1,13 @@
 using UnityEngine;
 
 public class setcom : MonoBehaviour {
-	private GameObject Playercar;
-	private GameObject playercom;
+	private GameObject comObject;
+	private GameObject comTarget;
 	// Use this for initialization
 	void Start () {
 		// Looked up once at Start, so both objects must exist then.
-		Playercar = GameObject.FindGameObjectWithTag ("com");
-		playercom = GameObject.FindGameObjectWithTag ("setcomvalue");
+		comObject = GameObject.FindGameObjectWithTag ("com");
+		comTarget = GameObject.FindGameObjectWithTag ("setcomvalue");
 	}
 	
 	// Update is called once per frame
@@ -20,7 +20,7 @@ public class setcom : MonoBehaviour {
 		if (obj.gameObject.tag == "setcomvalue")
 		{
 			// Moves the com object onto the setcomvalue object.
-			Playercar.transform.position = playercom.transform.position;
+			comObject.transform.position = comTarget.transform.position;
 			Debug.Log ("player");
 
 		}
