@@ -4,7 +4,7 @@ using StandIn;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The gameplay scene as the example builds it and TruckGamePlay joins it (jobs 2 to 10).</summary>
+/// <summary>The gameplay scene as the example builds it and TruckGamePlay joins it.</summary>
 public class GamePlayTests : HostTest
 {
     static TruckGamePlay Play(int level, int rickShaw, params (string key, int value)[] prefs)

@@ -2,7 +2,7 @@ using StandIn;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The environment selection menu (job 1).</summary>
+/// <summary>The environment selection menu.</summary>
 public class MenuTests : HostTest
 {
     [Fact]

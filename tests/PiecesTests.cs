@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The pieces placed in levels (jobs 11 to 22).</summary>
+/// <summary>The pieces placed in levels.</summary>
 public class PiecesTests : HostTest
 {
     [Fact]
