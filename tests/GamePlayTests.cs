@@ -29,7 +29,7 @@ public class GamePlayTests : HostTest
         Engine.Frame(0.02f);
 
         Assert.Same(game.SunSet, RenderSettings.skybox);
-        Assert.Equal(Enumerable.Range(0, 10).Select(i => i == 2), levels.Select(l => (bool)l));
+        Assert.Equal(Enumerable.Range(0, Scenes.LevelCount).Select(i => i == 2), levels.Select(l => (bool)l));
         Assert.Equal(new[] { false, true }, rickShaws.Select(r => (bool)r));
         Assert.Same(rickShaws[1], game.SelectedRickShaw);
         Assert.Equal(game.Levels[2].RickShawPosition.transform.position, game.SelectedRickShaw.transform.position);
